@@ -11,6 +11,7 @@ public class MainMenuCamSwitch : MonoBehaviour {
     public float yPos = 2;
     public float width = 100;
     public float height = 100;
+    public GameObject[] cams; // cam 1 - 14
 
 
     private int randomCam;
@@ -65,6 +66,13 @@ public class MainMenuCamSwitch : MonoBehaviour {
         // SendMessage needs a ChangeCam receiver on this same object.
         gameObject.SendMessage("ChangeCam", camNumber);
         randomCam = Random.Range(1, 15);
+    }
+
+    //show the chosen security cam, hide the others
+    void ChangeCam(int camNumber)
+    {
+        for (int i = 0; i < cams.Length; i++)
+            cams[i].SetActive(i == camNumber - 1);
     }
 
     //simple reset, sets the difficulty back to the start. 
