@@ -89,6 +89,7 @@ public class GameControllerScript : MonoBehaviour {
 
 
         winTimer = 0;
+        viewGUI = true;
 
         enemy2.SetActive(false);
         enemy3.SetActive(false);
@@ -165,7 +166,7 @@ public class GameControllerScript : MonoBehaviour {
         //  PLayer inputs 
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			if(!viewLogs || !viewingSecurityCams)
+			if(!viewLogs && !viewingSecurityCams)
 				Application.LoadLevel("main_menu");
 		}
 

@@ -31,6 +31,7 @@ public class PlayerSight : MonoBehaviour {
             CheckAngle(enemy2);
         if (enemy3.gameObject.activeSelf)
             CheckAngle(enemy3);
+        GetComponent<PlayerMainScipt>().seenByEnemy = sighted;
 	
 	}
 
