@@ -132,8 +132,7 @@ public static class Scenes {
 		power.bar4 = Hud("Power Bar 4").gameObject;
 		power.plus = Hud("Plus").gameObject;
 		power.minus = Hud("Minus").gameObject;
-		gc.logUI = Make("Log UI");
-		gc.logUI.AddComponent<GUITexture>();
+		gc.logUI = Hud("Log UI").gameObject;
 		gc.captainsLog = Tex("captains log");
 		gc.securityOfficersLog = Tex("security officers log");
 		gc.blinker = Hud("Blinker").gameObject;
@@ -177,12 +176,12 @@ public static class Scenes {
 		// Prefabs, outside the scene.
 		gc.securityFindHelper = new GameObject("Find Helper");
 		gc.levelCompleteFader = new GameObject("Level Complete Fader");
-		gc.levelCompleteFader.AddComponent<GUITexture>().texture = Tex("black");
+		gc.blackTexture = Tex("black");
+		gc.levelCompleteFader.AddComponent<GUITexture>().texture = gc.blackTexture;
 		gc.levelCompleteFader.AddComponent<FadeAwayScript>();
 		Engine.objects.Remove(gc.securityFindHelper);
 		Engine.objects.Remove(gc.levelCompleteFader);
 
-		gc.blackTexture = Tex("black");
 		gc.myGuiStyle = new GUIStyle();
 		gc.failPowerSound = Clip("power fail");
 		gc.gameOverSound = Clip("game over");
