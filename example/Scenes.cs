@@ -47,7 +47,7 @@ public static class Scenes {
 			camSwitch.cams[i - 1].AddComponent<Camera>();
 			camSwitch.cams[i - 1].SetActive(i == 1);
 		}
-		GUITexture fade = Make("Fade").AddComponent<GUITexture>();
+		GUITexture fade = Hud("Fade");
 
 		GameObject mainMenu = Make("Main Menu");
 		GameObject start = Make("Start", mainMenu);
@@ -68,16 +68,13 @@ public static class Scenes {
 		OnMouseDownChangeMenu change = options.AddComponent<OnMouseDownChangeMenu>();
 		change.menu1 = mainMenu;
 		change.menu2 = optionsMenu;
-		AATrigger aa = Make("AA", optionsMenu).AddComponent<AATrigger>();
-		aa.gameObject.AddComponent<GUITexture>();
+		AATrigger aa = Hud("AA", optionsMenu).gameObject.AddComponent<AATrigger>();
 		aa.on = Tex("aa on");
 		aa.off = Tex("aa off");
-		VsyncTrigger vsync = Make("VSync", optionsMenu).AddComponent<VsyncTrigger>();
-		vsync.gameObject.AddComponent<GUITexture>();
+		VsyncTrigger vsync = Hud("VSync", optionsMenu).gameObject.AddComponent<VsyncTrigger>();
 		vsync.on = Tex("vsync on");
 		vsync.off = Tex("vsync off");
-		ReflectionsTrigger reflections = Make("Reflections", optionsMenu).AddComponent<ReflectionsTrigger>();
-		reflections.gameObject.AddComponent<GUITexture>();
+		ReflectionsTrigger reflections = Hud("Reflections", optionsMenu).gameObject.AddComponent<ReflectionsTrigger>();
 		reflections.on = Tex("reflections on");
 		reflections.off = Tex("reflections off");
 		VolumeSlider volume = Make("Volume", optionsMenu).AddComponent<VolumeSlider>();

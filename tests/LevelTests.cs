@@ -32,8 +32,7 @@ public class LevelTests {
 		return GameObject.Find(name) != null;
 	}
 
-	static float Recharge (float seconds) {
-		GameControllerScript gc = GameObject.Find("GameController").GetComponent<GameControllerScript>();
+	float Recharge (float seconds) {
 		float before = gc.powerLevel;
 		Host.Run(seconds);
 		return gc.powerLevel - before;
