@@ -17,11 +17,11 @@ public class PipeCreater : MonoBehaviour {
     //Locate pipe part in tree
     static void CreateNextPart(GameObject g, int i)
     {
-        // The recursion ends only when i equals lenght exactly.
-        if (lenght != i)
+        // The recursion ends when i reaches lenght.
+        if (i < lenght)
         {
             Vector3 newVector = Vector3.up * i;
-            Quaternion noRot = new Quaternion(0, 0, 0, 0);
+            Quaternion noRot = Quaternion.identity;
             //Variable = copied part of pipe 
             lastPipe = Instantiate(g, newVector, Quaternion.identity)as GameObject;
             // Parent last part for local space ( move the parent and all children move )

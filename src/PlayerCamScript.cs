@@ -138,6 +138,12 @@ public class PlayerCamScript : MonoBehaviour {
 
             }
         }
+        else
+        {
+            audioS.mute = true;
+            repairProgress = 0;
+            viewGUI = false;
+        }
 
 
 		//enemy sighted cool down

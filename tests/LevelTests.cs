@@ -113,6 +113,13 @@ public class LevelTests {
 		GameObject system = Assert.Single(Damaged()).gameObject;
 		Host.Do("go " + system.name);
 		Assert.Contains("DAMAGED(E)", Engine.drawn);
+		// Looking away at open space stops the repair: no sound, bar or prompt, and it starts over.
+		Host.Do("hold E 1");
+		Host.Do("go Minimap");
+		Assert.True(GameObject.Find("Main Camera").GetComponent<AudioSource>().mute);
+		Assert.False(Shown("Repair Background"));
+		Assert.DoesNotContain("DAMAGED(E)", Engine.drawn);
+		Host.Do("go " + system.name);
 		Host.Do("hold E 3.9");
 		Assert.True(Shown("Repair Background"));
 		Assert.Single(Damaged());

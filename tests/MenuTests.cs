@@ -106,7 +106,14 @@ public class MenuTests {
 			Transform part = GameObject.Find("pipe_part " + i).transform;
 			Assert.Equal("pipe", part.parent.gameObject.name);
 			Assert.Equal(i, part.position.y, 3);
+			Assert.Equal(1, part.rotation.w);
 		}
 		Assert.Null(GameObject.Find("pipe_part 4"));
+
+		// A length left at 0 only renames the base.
+		GameObject.Find("pipe").name = "Pipe Base";
+		PipeCreater.lenght = 0;
+		PipeCreater.ModelPipe();
+		Assert.NotNull(GameObject.Find("pipe"));
 	}
 }
