@@ -21,12 +21,11 @@ public class PipeCreater : MonoBehaviour {
         if (i < lenght)
         {
             Vector3 newVector = Vector3.up * i;
-            Quaternion noRot = Quaternion.identity;
             //Variable = copied part of pipe 
-            lastPipe = Instantiate(g, newVector, Quaternion.identity)as GameObject;
+            lastPipe = Instantiate(g, newVector, Quaternion.identity);
             // Parent last part for local space ( move the parent and all children move )
             lastPipe.transform.SetParent(GameObject.Find("Pipe Base").transform);
-            lastPipe.transform.localRotation = noRot;
+            lastPipe.transform.localRotation = Quaternion.identity;
             lastPipe.name = "pipe_part " + i;
             //repeat the process above for however lone the pipe part inputed lenght = (MODEL FOR PIPE)
             CreateNextPart(lastPipe, i + 1);
