@@ -14,8 +14,7 @@ public class ReflectionsTrigger : MonoBehaviour {
 
 	void Start () {
 		texture = GetComponent<GUITexture>();
-		int c = PlayerPrefs.GetInt("Reflections");
-		if(c == 1){
+		if(PlayerPrefs.GetInt("Reflections") == 1){
 			trigger = true;
 		}else{
 			trigger = false;
