@@ -18,7 +18,7 @@ public class PowerLevelUI : MonoBehaviour {
 	private float powerLevel;
 	private float lastPowerLevel;
 	private float timer;
-	private float aTimer;
+	private float blinkTimer;
 	private bool active;
 	private int recharginState;
 	private int levelDifficulty;
@@ -99,11 +99,11 @@ public class PowerLevelUI : MonoBehaviour {
 		}
 
 		// Flips the blink flag about every half second, which makes the sign flash.
-		if(aTimer > 0.5){
-			aTimer = 0;
+		if(blinkTimer > 0.5){
+			blinkTimer = 0;
 			ChangeActive();
 		}else{
-			aTimer += Time.deltaTime;
+			blinkTimer += Time.deltaTime;
 		}
 	}
 
